@@ -1,4 +1,5 @@
 using AlteVik;
+using AppDefines = AlteVik.AppDefines;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -65,25 +66,25 @@ namespace DV_Works
 
                 switch( m_emProtocolType )
                 {
-                    case AppDefines.ProtocolType.LVDV1:
+                    case AppDefines.ProtocolType.CL1_RealTime:
                         Interpret_CL1_RealTime();
                         break;
-                    case AppDefines.ProtocolType.LVDV1_PF:
+                    case AppDefines.ProtocolType.CL1_PrintFormat:
                         Interpret_CL1_PrintFormat();
                         break;
-                    case AppDefines.ProtocolType.LVDV2:
+                    case AppDefines.ProtocolType.CL2_RealTime:
                         Interpret_CL2_RealTime();
                         break;
-                    case AppDefines.ProtocolType.LVDV2_PF:
+                    case AppDefines.ProtocolType.CL2_PrintFormat:
                         Interpret_CL2_PrintFormat();
                         break;
-                    case AppDefines.ProtocolType.LVDV3:
+                    case AppDefines.ProtocolType.CL3_RealTime:
                         Interpret_CL3_RealTime();
                         break;
-                    case AppDefines.ProtocolType.LVDV2H:
-                    case AppDefines.ProtocolType.HA:
-                    case AppDefines.ProtocolType.LVDV2T_S:
-                    case AppDefines.ProtocolType.LVDV2T:
+                    case AppDefines.ProtocolType.CL_L2_RealTime:
+                    case AppDefines.ProtocolType.CL_R2_RealTime:
+                    case AppDefines.ProtocolType.CL_HA2_RealTime:
+                    case AppDefines.ProtocolType.CL_HB2_RealTime:
                         Interpret_HB2_RealTime();
                         break;
                 }
