@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Windows.Forms;
 using AlteVik;
 using AlteVik.AppDefines;
 using Xunit;
@@ -26,6 +28,49 @@ namespace DVWorks.Tests
             DateTime dtBuilt = AppFunctions.RetrieveLinkerTimestamp();
 
             Assert.InRange(dtBuilt, DateTime.Now.AddDays(-1), DateTime.Now.AddDays(1));
+        }
+
+        [Fact]
+        public void ExportCSVFileWritesTheVisibleColumnsWithoutCommas()
+        {
+            string strFile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".csv");
+            var dgvList = new DataGridView { AllowUserToAddRows = false };
+            dgvList.Columns.Add("colNo", "No.");
+            dgvList.Columns.Add("colHidden", "Hidden");
+            dgvList.Columns.Add("colViscosity", "Viscosity");
+            dgvList.Columns[1].Visible = false;
+            try
+            {
+                Assert.False(AppFunctions.ExportCSVFile(dgvList, strFile));
+                Assert.False(File.Exists(strFile));
+
+                dgvList.Rows.Add("1", "secret", "1,234.5");
+                dgvList.Rows.Add("2", "secret", "25.3");
+                Assert.True(AppFunctions.ExportCSVFile(dgvList, strFile));
+
+                Assert.Equal(new[] { "No.,Viscosity", "1,1234.5", "2,25.3" }, File.ReadAllLines(strFile));
+            }
+            finally
+            {
+                File.Delete(strFile);
+            }
+        }
+
+        [Fact]
+        public void GetAppCurrentModalOpenCountCountsADialog()
+        {
+            int nModalCount = -1;
+            var frmDialog = new Form();
+            frmDialog.Shown += (sender, e) =>
+            {
+                nModalCount = AppFunctions.GetAppCurrentModalOpenCount();
+                frmDialog.Close();
+            };
+
+            frmDialog.ShowDialog();
+
+            Assert.Equal(1, nModalCount);
+            Assert.Equal(0, AppFunctions.GetAppCurrentModalOpenCount());
         }
     }
 }
