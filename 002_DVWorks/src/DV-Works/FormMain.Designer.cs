@@ -102,20 +102,20 @@ namespace DV_Works
             // 
             // picLogo
             // 
+            this.picLogo.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.picLogo.Image = global::DV_Works.Properties.Resources.zaldetor_logo;
             this.picLogo.Location = new System.Drawing.Point(750, 12);
             this.picLogo.Name = "picLogo";
             this.picLogo.Size = new System.Drawing.Size(150, 40);
             this.picLogo.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
-            this.picLogo.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             // 
             // btnSettings
             // 
+            this.btnSettings.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.btnSettings.BackgroundImage = global::DV_Works.Properties.Resources.button_bg;
             this.btnSettings.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.btnSettings.Image = global::DV_Works.Properties.Resources.settings;
             this.btnSettings.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.btnSettings.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.btnSettings.Location = new System.Drawing.Point(906, 12);
             this.btnSettings.Name = "btnSettings";
             this.btnSettings.Size = new System.Drawing.Size(110, 40);
@@ -146,8 +146,8 @@ namespace DV_Works
             // 
             this.lblModel.AutoSize = true;
             this.lblModel.Location = new System.Drawing.Point(12, 28);
-            this.lblModel.Text = "Model";
             this.lblModel.Name = "lblModel";
+            this.lblModel.Text = "Model";
             // 
             // cbModel
             // 
@@ -163,8 +163,8 @@ namespace DV_Works
             // 
             this.lblMode.AutoSize = true;
             this.lblMode.Location = new System.Drawing.Point(12, 60);
-            this.lblMode.Text = "Mode";
             this.lblMode.Name = "lblMode";
+            this.lblMode.Text = "Mode";
             // 
             // cbMode
             // 
@@ -179,8 +179,8 @@ namespace DV_Works
             // 
             this.lblPort.AutoSize = true;
             this.lblPort.Location = new System.Drawing.Point(12, 92);
-            this.lblPort.Text = "Port";
             this.lblPort.Name = "lblPort";
+            this.lblPort.Text = "Port";
             // 
             // cbPort
             // 
@@ -253,16 +253,16 @@ namespace DV_Works
             // 
             this.lblViscosityTitle.AutoSize = true;
             this.lblViscosityTitle.Location = new System.Drawing.Point(66, 24);
-            this.lblViscosityTitle.Text = "Viscosity (cP)";
             this.lblViscosityTitle.Name = "lblViscosityTitle";
+            this.lblViscosityTitle.Text = "Viscosity (cP)";
             // 
             // lblViscosity
             // 
             this.lblViscosity.AutoSize = true;
             this.lblViscosity.Font = new System.Drawing.Font("Microsoft Sans Serif", 20F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblViscosity.Location = new System.Drawing.Point(66, 46);
-            this.lblViscosity.Text = "-";
             this.lblViscosity.Name = "lblViscosity";
+            this.lblViscosity.Text = "-";
             // 
             // picTemperature
             // 
@@ -276,16 +276,16 @@ namespace DV_Works
             // 
             this.lblTemperatureTitle.AutoSize = true;
             this.lblTemperatureTitle.Location = new System.Drawing.Point(404, 24);
-            this.lblTemperatureTitle.Text = "Temperature (°C)";
             this.lblTemperatureTitle.Name = "lblTemperatureTitle";
+            this.lblTemperatureTitle.Text = "Temperature (°C)";
             // 
             // lblTemperature
             // 
             this.lblTemperature.AutoSize = true;
             this.lblTemperature.Font = new System.Drawing.Font("Microsoft Sans Serif", 20F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblTemperature.Location = new System.Drawing.Point(404, 46);
-            this.lblTemperature.Text = "-";
             this.lblTemperature.Name = "lblTemperature";
+            this.lblTemperature.Text = "-";
             // 
             // grpRaw
             // 
@@ -304,9 +304,9 @@ namespace DV_Works
             this.txtRaw.Dock = System.Windows.Forms.DockStyle.Fill;
             this.txtRaw.Location = new System.Drawing.Point(3, 16);
             this.txtRaw.Multiline = true;
+            this.txtRaw.Name = "txtRaw";
             this.txtRaw.ReadOnly = true;
             this.txtRaw.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-            this.txtRaw.Name = "txtRaw";
             this.txtRaw.Size = new System.Drawing.Size(694, 173);
             this.txtRaw.TabIndex = 0;
             // 
@@ -345,8 +345,8 @@ namespace DV_Works
             | System.Windows.Forms.AnchorStyles.Right)));
             this.dgvList.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dgvList.Location = new System.Drawing.Point(8, 424);
-            this.dgvList.ReadOnly = true;
             this.dgvList.Name = "dgvList";
+            this.dgvList.ReadOnly = true;
             this.dgvList.Size = new System.Drawing.Size(1008, 288);
             this.dgvList.TabIndex = 6;
             // 
