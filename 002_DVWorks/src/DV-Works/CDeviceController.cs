@@ -38,10 +38,10 @@ namespace DV_Works
                 m_arrBuffer.Clear();
 
                 Disconnect();
+                m_emProtocolType = emProtocolType;
                 m_rsPort.PortName = strPortName;
                 m_rsPort.Open();
                 
-                m_emProtocolType = emProtocolType;
                 bRetVal = true;
             }
             catch ( Exception e )
