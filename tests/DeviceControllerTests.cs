@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Threading;
@@ -72,6 +73,22 @@ namespace DVWorks.Tests
             clInfo = ReceiveOne(ProtocolType.CL_HA2_RealTime, "SP 63 60.0RPM\n00:01:30  25.3C\n45.6%  1234.5cP\n");
             Assert.Equal(new[] { 63, 60.0, 25.3, 45.6, 1234.5 }, new[] { clInfo.Spindle, clInfo.Speed, clInfo.Temperature, clInfo.Torque, clInfo.Viscosity });
             Assert.Equal("00:01:30", clInfo.SamplingTime);
+        }
+
+        [Fact]
+        public void FramesAreReadAlikeWhereTheDecimalSeparatorIsAComma()
+        {
+            CultureInfo clCulture = CultureInfo.DefaultThreadCurrentCulture;
+            try
+            {
+                CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
+
+                Assert.Equal(25.3, ReceiveOne(ProtocolType.CL1_RealTime, "S0012345 25.3C\r\n").Temperature);
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = clCulture;
+            }
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using AlteVik;
 using AppDefines = AlteVik.AppDefines;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -125,7 +126,7 @@ namespace DV_Works
                         clMeasureInfo.RecvTime = DateTime.Now;
                         var strData = Encoding.ASCII.GetString( arrBuffer, 1, 7 );
                         var dbData = 0.0;
-                        if( !double.TryParse( strData, out dbData ) )
+                        if( !double.TryParse( strData, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbData ) )
                         {
                             return;
                         }
@@ -133,7 +134,7 @@ namespace DV_Works
                         clMeasureInfo.Viscosity = dbData / 10.0;
 
                         strData = Encoding.ASCII.GetString( arrBuffer, 9, 4 );
-                        if( !double.TryParse( strData, out dbData ) )
+                        if( !double.TryParse( strData, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbData ) )
                         {
                             return;
                         }
@@ -182,7 +183,7 @@ namespace DV_Works
                         {
                             nFirstLabelPos += strBeforeLabel.Length;
                             strSearchedData = strData.Substring( nFirstLabelPos, nSecondLabelPos - nFirstLabelPos ).Trim();
-                            if( !double.TryParse( strSearchedData, out dbData ) )
+                            if( !double.TryParse( strSearchedData, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbData ) )
                             {
                                 return;
                             }
@@ -200,7 +201,7 @@ namespace DV_Works
                         {
                             nFirstLabelPos += strBeforeLabel.Length;
                             strSearchedData = strData.Substring( nFirstLabelPos, nSecondLabelPos - nFirstLabelPos ).Trim();
-                            if( !double.TryParse( strSearchedData, out dbData ) )
+                            if( !double.TryParse( strSearchedData, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbData ) )
                             {
                                 return;
                             }
@@ -218,7 +219,7 @@ namespace DV_Works
                         {
                             nFirstLabelPos += strBeforeLabel.Length;
                             strSearchedData = strData.Substring( nFirstLabelPos, nSecondLabelPos - nFirstLabelPos ).Trim();
-                            if( !double.TryParse( strSearchedData, out dbData ) )
+                            if( !double.TryParse( strSearchedData, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbData ) )
                             {
                                 return;
                             }
@@ -236,7 +237,7 @@ namespace DV_Works
                         {
                             nFirstLabelPos += strBeforeLabel.Length;
                             strSearchedData = strData.Substring( nFirstLabelPos, nSecondLabelPos - nFirstLabelPos ).Trim();
-                            if( !double.TryParse( strSearchedData, out dbData ) )
+                            if( !double.TryParse( strSearchedData, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbData ) )
                             {
                                 return;
                             }
@@ -277,7 +278,7 @@ namespace DV_Works
                     clMeasureInfo.RecvTime = DateTime.Now;
                     var strData = Encoding.ASCII.GetString( arrBuffer, 1, 10 );
                     var dbData = 0.0;
-                    if( !double.TryParse( strData, out dbData ) )
+                    if( !double.TryParse( strData, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbData ) )
                     {
                         return;
                     }
@@ -285,7 +286,7 @@ namespace DV_Works
                     clMeasureInfo.Viscosity = dbData / 100.0;
 
                     strData = Encoding.ASCII.GetString( arrBuffer, 12, 5 ).Trim();
-                    if( !double.TryParse( strData, out dbData ) )
+                    if( !double.TryParse( strData, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbData ) )
                     {
                         return;
                     }
@@ -293,7 +294,7 @@ namespace DV_Works
                     clMeasureInfo.Temperature = dbData;
 
                     strData = Encoding.ASCII.GetString( arrBuffer, 17, 6 ).Trim();
-                    if( !double.TryParse( strData, out dbData ) )
+                    if( !double.TryParse( strData, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbData ) )
                     {
                         return;
                     }
@@ -301,7 +302,7 @@ namespace DV_Works
                     clMeasureInfo.ShearRate = dbData / 1000.0;
 
                     strData = Encoding.ASCII.GetString( arrBuffer, 26, 6 ).Trim();
-                    if( !double.TryParse( strData, out dbData ) )
+                    if( !double.TryParse( strData, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbData ) )
                     {
                         return;
                     }
@@ -349,7 +350,7 @@ namespace DV_Works
                         {
                             nFirstLabelPos += strBeforeLabel.Length;
                             strSearchedData = strData.Substring( nFirstLabelPos, nSecondLabelPos - nFirstLabelPos ).Trim();
-                            if( !double.TryParse( strSearchedData, out dbData ) )
+                            if( !double.TryParse( strSearchedData, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbData ) )
                             {
                                 return;
                             }
@@ -367,7 +368,7 @@ namespace DV_Works
                         {
                             nFirstLabelPos += strBeforeLabel.Length;
                             strSearchedData = strData.Substring( nFirstLabelPos, nSecondLabelPos - nFirstLabelPos ).Trim();
-                            if( !double.TryParse( strSearchedData, out dbData ) )
+                            if( !double.TryParse( strSearchedData, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbData ) )
                             {
                                 return;
                             }
@@ -385,7 +386,7 @@ namespace DV_Works
                         {
                             nFirstLabelPos += strBeforeLabel.Length;
                             strSearchedData = strData.Substring( nFirstLabelPos, nSecondLabelPos - nFirstLabelPos ).Trim();
-                            if( !double.TryParse( strSearchedData, out dbData ) )
+                            if( !double.TryParse( strSearchedData, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbData ) )
                             {
                                 return;
                             }
@@ -403,7 +404,7 @@ namespace DV_Works
                         {
                             nFirstLabelPos += strBeforeLabel.Length;
                             strSearchedData = strData.Substring( nFirstLabelPos, nSecondLabelPos - nFirstLabelPos ).Trim();
-                            if( !double.TryParse( strSearchedData, out dbData ) )
+                            if( !double.TryParse( strSearchedData, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbData ) )
                             {
                                 return;
                             }
@@ -421,7 +422,7 @@ namespace DV_Works
                         {
                             nFirstLabelPos += strBeforeLabel.Length;
                             strSearchedData = strData.Substring( nFirstLabelPos, nSecondLabelPos - nFirstLabelPos ).Trim();
-                            if( !double.TryParse( strSearchedData, out dbData ) )
+                            if( !double.TryParse( strSearchedData, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbData ) )
                             {
                                 return;
                             }
@@ -439,7 +440,7 @@ namespace DV_Works
                         {
                             nFirstLabelPos += strBeforeLabel.Length;
                             strSearchedData = strData.Substring( nFirstLabelPos, nSecondLabelPos - nFirstLabelPos ).Trim();
-                            if( !double.TryParse( strSearchedData, out dbData ) )
+                            if( !double.TryParse( strSearchedData, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbData ) )
                             {
                                 return;
                             }
@@ -457,7 +458,7 @@ namespace DV_Works
                         {
                             nFirstLabelPos += strBeforeLabel.Length;
                             strSearchedData = strData.Substring( nFirstLabelPos, nSecondLabelPos - nFirstLabelPos ).Trim();
-                            if( !double.TryParse( strSearchedData, out dbData ) )
+                            if( !double.TryParse( strSearchedData, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbData ) )
                             {
                                 return;
                             }
@@ -486,7 +487,7 @@ namespace DV_Works
                         {
                             nFirstLabelPos += strBeforeLabel.Length;
                             strSearchedData = strData.Substring( nFirstLabelPos, nSecondLabelPos - nFirstLabelPos ).Trim();
-                            if( !double.TryParse( strSearchedData, out dbData ) )
+                            if( !double.TryParse( strSearchedData, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbData ) )
                             {
                                 return;
                             }
@@ -504,7 +505,7 @@ namespace DV_Works
                         {
                             nFirstLabelPos += strBeforeLabel.Length;
                             strSearchedData = strData.Substring( nFirstLabelPos, nSecondLabelPos - nFirstLabelPos ).Trim();
-                            if( !double.TryParse( strSearchedData, out dbData ) )
+                            if( !double.TryParse( strSearchedData, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbData ) )
                             {
                                 return;
                             }
@@ -559,7 +560,7 @@ namespace DV_Works
                         {
                             nLabelPos += strBeforeLabel.Length;
                             strValue = strData.Substring( nLabelPos, 5 ).Trim();
-                            if( !double.TryParse( strValue, out dbValue ) )
+                            if( !double.TryParse( strValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbValue ) )
                             {
                                 return;
                             }
@@ -574,7 +575,7 @@ namespace DV_Works
                         {
                             nLabelPos += strBeforeLabel.Length;
                             strValue = strData.Substring( nLabelPos, 3 ).Trim();
-                            if( !double.TryParse( strValue, out dbValue ) )
+                            if( !double.TryParse( strValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbValue ) )
                             {
                                 return;
                             }
@@ -589,7 +590,7 @@ namespace DV_Works
                         {
                             nLabelPos += strBeforeLabel.Length;
                             strValue = strData.Substring( nLabelPos, 5 ).Trim();
-                            if( !double.TryParse( strValue, out dbValue ) )
+                            if( !double.TryParse( strValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbValue ) )
                             {
                                 return;
                             }
@@ -604,7 +605,7 @@ namespace DV_Works
                         {
                             nLabelPos += strBeforeLabel.Length;
                             strValue = strData.Substring( nLabelPos, 4 ).Trim();
-                            if( !double.TryParse( strValue, out dbValue ) )
+                            if( !double.TryParse( strValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbValue ) )
                             {
                                 return;
                             }
@@ -619,7 +620,7 @@ namespace DV_Works
                         {
                             nLabelPos += strBeforeLabel.Length;
                             strValue = strData.Substring( nLabelPos, 8 ).Trim();
-                            if( !double.TryParse( strValue, out dbValue ) )
+                            if( !double.TryParse( strValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbValue ) )
                             {
                                 return;
                             }
@@ -634,7 +635,7 @@ namespace DV_Works
                         {
                             nLabelPos += strBeforeLabel.Length;
                             strValue = strData.Substring( nLabelPos, 6 ).Trim();
-                            if( !double.TryParse( strValue, out dbValue ) )
+                            if( !double.TryParse( strValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbValue ) )
                             {
                                 return;
                             }
@@ -649,7 +650,7 @@ namespace DV_Works
                         {
                             nLabelPos += strBeforeLabel.Length;
                             strValue = strData.Substring( nLabelPos, 8 ).Trim();
-                            if( !double.TryParse( strValue, out dbValue ) )
+                            if( !double.TryParse( strValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbValue ) )
                             {
                                 return;
                             }
@@ -700,7 +701,7 @@ namespace DV_Works
 
                                     // Temperature
                                     strValue = strSearchedData.Substring( 9, 5 );
-                                    if( !double.TryParse( strValue, out dbValue ) )
+                                    if( !double.TryParse( strValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbValue ) )
                                     {
                                         return;
                                     }
@@ -712,7 +713,7 @@ namespace DV_Works
                                 {
                                     // Spindle
                                     strValue = strSearchedData.Substring( 3, 2 );
-                                    if( !double.TryParse( strValue, out dbValue ) )
+                                    if( !double.TryParse( strValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbValue ) )
                                     {
                                         return;
                                     }
@@ -721,7 +722,7 @@ namespace DV_Works
 
                                     // Speed
                                     strValue = strSearchedData.Substring( 6, 4 );
-                                    if( !double.TryParse( strValue, out dbValue ) )
+                                    if( !double.TryParse( strValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbValue ) )
                                     {
                                         return;
                                     }
@@ -733,7 +734,7 @@ namespace DV_Works
                                 {
                                     // Torque
                                     strValue = strSearchedData.Substring( 0, 4 );
-                                    if( !double.TryParse( strValue, out dbValue ) )
+                                    if( !double.TryParse( strValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbValue ) )
                                     {
                                         return;
                                     }
@@ -742,7 +743,7 @@ namespace DV_Works
 
                                     // Viscosity
                                     strValue = strSearchedData.Substring( 6, 7 );
-                                    if( !double.TryParse( strValue, out dbValue ) )
+                                    if( !double.TryParse( strValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dbValue ) )
                                     {
                                         return;
                                     }
