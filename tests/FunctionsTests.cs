@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using AlteVik;
@@ -31,7 +32,7 @@ namespace DVWorks.Tests
         }
 
         [Fact]
-        public void ExportCSVFileWritesTheVisibleColumnsWithoutCommas()
+        public void ExportCSVFileWritesTheVisibleColumnsOverAnEarlierFile()
         {
             string strFile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".csv");
             var dgvList = new DataGridView { AllowUserToAddRows = false };
@@ -47,12 +48,29 @@ namespace DVWorks.Tests
                 dgvList.Rows.Add("1", "secret", "1,234.5");
                 dgvList.Rows.Add("2", "secret", "25.3");
                 Assert.True(AppFunctions.ExportCSVFile(dgvList, strFile));
+                Assert.True(AppFunctions.ExportCSVFile(dgvList, strFile));
 
-                Assert.Equal(new[] { "No.,Viscosity", "1,1234.5", "2,25.3" }, File.ReadAllLines(strFile));
+                Assert.Equal(new[] { "No.,Viscosity", "1,\"1,234.5\"", "2,25.3" }, File.ReadAllLines(strFile));
             }
             finally
             {
                 File.Delete(strFile);
+            }
+        }
+
+        [Fact]
+        public void ShortDateTimeIsTheCurrentCulturesFormat()
+        {
+            CultureInfo clCulture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+
+                Assert.Equal("dd.MM.yyyy HH:mm", AppFormat.ShortDateTime);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = clCulture;
             }
         }
 

@@ -40,7 +40,7 @@ namespace AlteVik
         {
             get
             {
-                System.Globalization.DateTimeFormatInfo dfi = new System.Globalization.DateTimeFormatInfo();
+                System.Globalization.DateTimeFormatInfo dfi = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat;
                 return string.Format("{0} {1}", dfi.ShortDatePattern, dfi.ShortTimePattern);
             }
         }
@@ -362,7 +362,7 @@ namespace AlteVik
                 {
                     string strTemp = "";
                     DataGridViewRow dataGridViewRow = new DataGridViewRow();
-                    StreamWriter outputFile = new StreamWriter(strFilePath, true, System.Text.Encoding.Default);
+                    StreamWriter outputFile = new StreamWriter(strFilePath, false, System.Text.Encoding.Default);
 
                     //ColumnHeaderText Write
                     blComma = false;
@@ -401,7 +401,7 @@ namespace AlteVik
                                 }
 
                                 strTemp = dataGridViewRow.Cells[nCol].FormattedValue.ToString();
-                                strTemp = strTemp.Replace(",", "");                 //`콤마`를         `공백`으로
+                                strTemp = strTemp.Contains(",") ? "\"" + strTemp.Replace("\"", "\"\"") + "\"" : strTemp; //`콤마`가 있으면 `따옴표`로
                                 strTemp = strTemp.Replace(Environment.NewLine, " "); //`줄바꿈`을       `공백`으로
 
                                 outputFile.Write(strTemp);
