@@ -145,6 +145,7 @@ namespace JallaLor
         {
             object oJetEngine = System.Activator.CreateInstance(System.Type.GetTypeFromProgID("JRO.JetEngine"));
             string tempDB = System.IO.Path.GetTempFileName();
+            System.IO.File.Delete(tempDB);
             object[] args = new object[] { strConnectionString, string.Format("Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0};Jet OLEDB:Engine Type = 5", tempDB) };
 
             oJetEngine.GetType ().InvokeMember ("CompactDatabase", System.Reflection.BindingFlags.InvokeMethod, null, oJetEngine , args);
