@@ -45,7 +45,7 @@ namespace DV_Works
                 
                 bRetVal = true;
             }
-            catch ( Exception e )
+            catch ( Exception )
             { }
 
            return bRetVal;

@@ -128,11 +128,9 @@ namespace JallaLor
 
                 blResult = true;
             }
-            catch (OleDbException ex)
+            catch (OleDbException)
             {
                 trans.Rollback();
-
-                int nError = ex.ErrorCode;
             }
 
             return blResult;

@@ -81,7 +81,7 @@ namespace AlteVik
 
             System.Text.StringBuilder sb = new System.Text.StringBuilder(255);
             GetPrivateProfileString(strSect, strKey, strDefault, sb, 255, strFile);
-            sb.Replace("\\r\\n", Environment.NewLine); //[20] 개행문자 표시용
+            sb.Replace("\\r\\n", Environment.NewLine); //개행문자 표시용
             return sb.ToString();
         }
 
